@@ -81,6 +81,7 @@ public class WindowLoadLevel : MonoBehaviour
     {
         enabled = false;
         WindowManager.WinManager.onPopUpWin();
+        WindowManager.WinManager.onWinInitOver();
     }
 
     private void resourceLevelData()

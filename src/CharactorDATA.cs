@@ -1,0 +1,4 @@
+public class CharactorDATA
+{
+    public static int heartNum = 3;
+}
