@@ -1,6 +1,6 @@
 // Stand-in for the Unity player loop: the scene, Awake/Start/Update, messages, coroutines,
 // Instantiate and Destroy, and the iOS device library behind DllImport("__Internal").
-// Clear, Prefab, Load, Frame, Press and Pause are what the example and tests call instead of a player.
+// Clear, Prefab, Load, Roots, Frame, Press and Pause are what the example and tests call instead of a player.
 using System;
 using System.Collections;
 using System.Collections.Generic;
