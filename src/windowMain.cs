@@ -72,11 +72,12 @@ public class WindowMain : WindowBase
     }
 
     /// <summary>
-    /// Polls every 0.05 s until the screenshot file exists, because the capture is written after
-    /// this call returns. It waits indefinitely.
+    /// Deletes the previous screenshot, then polls every 0.05 s until the new file exists, because the
+    /// capture is written after this call returns. It waits indefinitely.
     /// </summary>
     public IEnumerator onShare()
     {
+        System.IO.File.Delete(GameConfig.GetDefaultFilePath() + GameConfig.SCREENSHOT_NAME);
         Application.CaptureScreenshot(GameConfig.SCREENSHOT_NAME);
 
         while (!GameConfig.IsFileExist(GameConfig.SCREENSHOT_NAME))

@@ -15,8 +15,8 @@ public class WindowMainSelect : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame Escape is held, so showExt is called repeatedly.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame Escape is pressed, so showExt is called once a press.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             MainPopUpSys.instance.showExt();
         }

@@ -75,6 +75,9 @@ public class ScreensTests : GameTest
         Assert.Contains("share " + screenshot, output);
         Assert.Contains("link to gamescore", output);
         Assert.Contains("link to moregame", output);
+        // Pressed again, share waits for its own capture instead of sharing the first one's file.
+        Assert.True(Part<WindowMain>("windowMain(Clone)").onShare().MoveNext());
+        Assert.False(File.Exists(screenshot));
     }
 
     [Fact]
