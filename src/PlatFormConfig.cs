@@ -9,7 +9,7 @@ public class PlatFormConfig : MonoBehaviour {
 	}
 	void Start () {
 		_instance = this;
-		mp.demo.Androidovider ad = (mp.demo.Androidovider)gameObject.AddComponent ("Androidovider");
+		gameObject.AddComponent ("AndroidProvider");
 	}
 	
 	// Update is called once per frame

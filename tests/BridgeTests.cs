@@ -6,7 +6,7 @@ public class BridgeTests : GameTest
     [Fact]
     public void AndroidInitPayAndJavaCalls()
     {
-        var android = Part<mp.demo.Androidovider>("PlatFormConfig");
+        var android = Part<mp.demo.AndroidProvider>("PlatFormConfig");
         Assert.Contains("currentActivity.initPay()", Run("send PlatFormConfig callInit"));
         Assert.True(Shown("ico1"));
 

@@ -1,13 +1,13 @@
 using UnityEngine;
 namespace mp.demo{
-	public class Androidovider : MonoBehaviour {
+	public class AndroidProvider : MonoBehaviour {
 
-		private static Androidovider _instance; 
+		private static AndroidProvider _instance; 
 		
-		public static Androidovider instance{
+		public static AndroidProvider instance{
 			get{return _instance;}
 		}
-		private string ttt = string.Empty;
+		private string statusText = string.Empty;
 		private string packageStr = "com.unity3d.player.UnityPlayer";
 		private string activityStr = "currentActivity";
 		void Start () {
@@ -23,46 +23,46 @@ namespace mp.demo{
 				initok("");
 				return;
 			}
-			ttt = "testnormal1";
+			statusText = "testnormal1";
 			AndroidJavaClass jc = new AndroidJavaClass(packageStr);
-			ttt += "\n"+jc;
-			AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>(activityStr);
-			ttt += "\n"+jo;
+			statusText += "\n"+jc;
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>(activityStr);
+			statusText += "\n"+jo;
 			
 			jo.Call("initPay");
 
-			ttt += "\n================";
+			statusText += "\n================";
 		}
 		public void callAction(int idx){
 			if(GameConfig.debugType == 3){
 				payOK("1231231231"+idx);
 				return;
 			}
-			ttt = "startPay";
+			statusText = "startPay";
 			AndroidJavaClass jc = new AndroidJavaClass(packageStr);
-			ttt += "\n"+jc;
-			AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>(activityStr);
-			ttt += "\n"+jo;
+			statusText += "\n"+jc;
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>(activityStr);
+			statusText += "\n"+jo;
 
 				jo.Call("startPay",""+idx);
 			
-			ttt += "\n================";
+			statusText += "\n================";
 		}
 		private void initok(string code){
-			ttt = "intiok="+code;
+			statusText = "intiok="+code;
 			print ("init ok  in unity-----------");
 			WindowCJ.instance.openCJWin();
 			print ("init ok  in unity-------------");
 		}
 		private void payOK(string paycode){
-			ttt = "paycode="+paycode;
+			statusText = "paycode="+paycode;
 			onPayOK (int.Parse(paycode.Substring(paycode.Length - 1, 1)));
 		}
 		private void onPayOK(int idx){
 			WindowCJ.instance.doAddDiamond (idx);
 		}
 		private void payFail(string paycode){
-			ttt = "payfail="+paycode;
+			statusText = "payfail="+paycode;
 			WindowCJ.instance.openCJWin();
 		}
 
@@ -77,8 +77,8 @@ namespace mp.demo{
 		}
 		public void HandleTapPointsEarned(int earnPoints)
 		{
-			int ll = PlayerPerfsData.getTapjoyTotalDiamon () + earnPoints;
-			PlayerPerfsData.setTapjoyTotalDiamon (ll);
+			int diamondNum = PlayerPerfsData.getTapjoyTotalDiamon () + earnPoints;
+			PlayerPerfsData.setTapjoyTotalDiamon (diamondNum);
 			GameObject btn = GameObject.Find ("upUI");
 			if(btn){
 				btn.SendMessage("refreshUI");
@@ -104,32 +104,32 @@ namespace mp.demo{
 				return;
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
 					jo.Call("showJavaMsg",msg);
 				}
 			}
 		}
 		
-		public void callJavaStr(string fucstr,string param){
+		public void callJavaStr(string funcName,string param){
 			if (Application.isEditor)
 				return;
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					jo.Call(fucstr,param);
+					jo.Call(funcName,param);
 				}
 			}
 		}
-		public void callJavaStr(string fucstr){
+		public void callJavaStr(string funcName){
 			if (Application.isEditor)
 				return;
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity"))
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					jo.Call(fucstr);
+					jo.Call(funcName);
 				}
 			}
 		}
