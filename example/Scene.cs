@@ -98,7 +98,7 @@ public static class Scene
         Button("buyDiamon", buy, buy, "onDiamon");
         Button("btnClose", buy, buy, "onclose");
 
-        var end = Make("end", game, "WindowENd");
+        var end = Make("end", game, "WindowEnd");
         foreach (var name in new[] { "pannelWin", "pannelFail", "pannelPause" })
             Make(name, end).SetActive(false);
         var down = Make("downContainer", game, "HPShower");

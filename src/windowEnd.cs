@@ -4,17 +4,17 @@ using UnityEngine;
 /// Polls gameStatu each frame and opens the win (4), fail (3) or pause (2) panel, trying an
 /// interstitial ad first.
 /// </summary>
-public class WindowENd : MonoBehaviour
+public class WindowEnd : MonoBehaviour
 {
     private GameObject pannelFail;
 
-    private GameObject pannelWIn;
+    private GameObject pannelWin;
 
     private GameObject pannelPause;
     private void Start()
     {
         pannelFail = transform.Find("pannelFail").gameObject;
-        pannelWIn = transform.Find("pannelWin").gameObject;
+        pannelWin = transform.Find("pannelWin").gameObject;
 
         pannelPause = transform.Find("pannelPause").gameObject;
 
@@ -38,7 +38,7 @@ public class WindowENd : MonoBehaviour
     private void Update()
     {
         // The activeSelf check makes this run once, because the panel is active on later frames.
-        if (GameConfig.gameStatu == 4 && pannelWIn.activeSelf == false)
+        if (GameConfig.gameStatu == 4 && pannelWin.activeSelf == false)
         {
             // Ad errors are caught so the panel still opens.
             try
@@ -51,7 +51,7 @@ public class WindowENd : MonoBehaviour
                 Debug.Log("Show game gift ad - Error!");
             }
             ContainerMove.getInstance().stopRend();
-            pannelWIn.SetActive(true);
+            pannelWin.SetActive(true);
         }
 
         if (GameConfig.gameStatu == 3 && pannelFail.activeSelf == false)
