@@ -50,8 +50,8 @@ public class WindowBase : MonoBehaviour
 
     protected virtual void initRenderer(string uiStr, Texture2D img, Rect rct, Vector2 pt)
     {
-        SpriteRenderer director = TransformUtil.getChildByName(transform, uiStr).GetComponent("SpriteRenderer") as SpriteRenderer;
+        SpriteRenderer spriteRenderer = TransformUtil.getChildByName(transform, uiStr).GetComponent("SpriteRenderer") as SpriteRenderer;
         // Pixels per unit of 1 makes one texture pixel one world unit.
-        director.sprite = Sprite.Create(img, rct, pt, 1f);
+        spriteRenderer.sprite = Sprite.Create(img, rct, pt, 1f);
     }
 }

@@ -15,7 +15,7 @@ public class WindowBuy : WindowBase
     /// <summary>
     /// Gold-to-diamond ratio. A 500-gold item costs 500 / 10 = 50 diamonds, using integer division.
     /// </summary>
-    private int hV = 10;
+    private int goldPerDiamond = 10;
     /// <summary>
     /// Static, so the opener sets it before open(). It is 0-based, while image paths use showIndex
     /// + 1.
@@ -68,10 +68,10 @@ public class WindowBuy : WindowBase
         // The in-use marker shows only when this item is the current one.
         bool showUse = PlayerPerfsData.getCurrentItemIndex() == showIndex;
         transform.Find("uiUse").gameObject.SetActive(showUse);
-        Transform btcSkill = TransformUtil.getChildByName(transform, "skillIco");
+        Transform skillIco = TransformUtil.getChildByName(transform, "skillIco");
 
         int num = PlayerPerfsData.getItemNum(showIndex);
-        TextLable tl = (btcSkill.Find("skillNum").GetComponent("TextLable")) as TextLable;
+        TextLable tl = (skillIco.Find("skillNum").GetComponent("TextLable")) as TextLable;
         tl.initParam(TextLable.WORDTYPE.ITEM, 40, 0.75f, 205, true);
         tl.text = "" + num;
     }
@@ -82,9 +82,9 @@ public class WindowBuy : WindowBase
     /// </summary>
     private bool checkIsPress(Vector3 ps, Vector3 pt)
     {
-        float winHeightd = 130;
-        float winWidthd = 135;
-        if (ps.x > pt.x - (winWidthd / 2) && ps.x < pt.x + (winWidthd / 2) && ps.y > pt.y - (winHeightd / 2) && ps.y < pt.y + (winHeightd / 2))
+        float boxHeight = 130;
+        float boxWidth = 135;
+        if (ps.x > pt.x - (boxWidth / 2) && ps.x < pt.x + (boxWidth / 2) && ps.y > pt.y - (boxHeight / 2) && ps.y < pt.y + (boxHeight / 2))
         {
             return true;
         }
@@ -100,23 +100,24 @@ public class WindowBuy : WindowBase
 
     public void onDiamon()
     {
-        // The diamond price is the gold price / hV. Prices under 10 gold round down to 0 diamonds.
-        if (PlayerPerfsData.getDiamon() < getGoldNum() / hV)
+        // The diamond price is the gold price / goldPerDiamond. Prices under 10 gold round down to 0
+        // diamonds.
+        if (PlayerPerfsData.getDiamon() < getGoldNum() / goldPerDiamond)
         {
             showCJ();
         }
         else
         {
-            PlayerPerfsData.addDiamon(-(getGoldNum() / hV));
+            PlayerPerfsData.addDiamon(-(getGoldNum() / goldPerDiamond));
 
             PlayerPerfsData.setItemNum(showIndex, PlayerPerfsData.getItemNum(showIndex) + 1);
 
             // Broadcast from the grandparent so every panel under it redraws, not just this
             // window.
             transform.parent.parent.BroadcastMessage("refreshUI");
-            GameObject obgj = GameObject.Find("downContainer");
-            obgj.BroadcastMessage("showGold");
-            SoundEffctManager.instance.playEffectSound2(0x10);
+            GameObject downContainer = GameObject.Find("downContainer");
+            downContainer.BroadcastMessage("showGold");
+            SoundEffctManager.instance.playEffectSound2(16);
         }
     }
 
@@ -131,9 +132,9 @@ public class WindowBuy : WindowBase
             PlayerPerfsData.setItemNum(showIndex, PlayerPerfsData.getItemNum(showIndex) + 1);
 
             transform.parent.parent.BroadcastMessage("refreshUI");
-            GameObject obgj = GameObject.Find("downContainer");
-            obgj.BroadcastMessage("showGold");
-            SoundEffctManager.instance.playEffectSound2(0x10);
+            GameObject downContainer = GameObject.Find("downContainer");
+            downContainer.BroadcastMessage("showGold");
+            SoundEffctManager.instance.playEffectSound2(16);
         }
         else
         {
@@ -161,19 +162,19 @@ public class WindowBuy : WindowBase
 
     private void showInfo()
     {
-        TextLable title = (TransformUtil.getChildByName(transform, "txtGold").GetComponent("TextLable") as TextLable);
-        title.initParam(TextLable.WORDTYPE.GOLD, 16, 0.8f, 205);
+        TextLable goldLab = (TransformUtil.getChildByName(transform, "txtGold").GetComponent("TextLable") as TextLable);
+        goldLab.initParam(TextLable.WORDTYPE.GOLD, 16, 0.8f, 205);
         int num = getGoldNum();
-        title.text = num.ToString();
+        goldLab.text = num.ToString();
 
         Transform bg = TransformUtil.getChildByName(transform, "itemWord");
-        SpriteRenderer director = bg.GetComponent("SpriteRenderer") as SpriteRenderer;
+        SpriteRenderer spriteRenderer = bg.GetComponent("SpriteRenderer") as SpriteRenderer;
         // The info text image always comes from stage 1, unlike the other art, which follows
         // getFolderStr.
         int stageidx = 1;
         // The fixed "0" pads to two digits, so showIndex 8 loads item09.
         Texture2D img = IMGData.instance.getTexture("scences/scence" + stageidx + "/shop/itemInfo/item0" + (showIndex + 1));
-        director.sprite = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(0.5f, 0.5f), 1);
+        spriteRenderer.sprite = Sprite.Create(img, new Rect(0, 0, img.width, img.height), new Vector2(0.5f, 0.5f), 1);
     }
 
     private void initView()
