@@ -55,8 +55,8 @@ public class GiftUI:WindowBase {
 	}
 	public void doAddDiamond(int idx){
 		openGiftWin ();
-		int ll= GameConfig.goldArr [idx - 1];
-		PlayerPerfsData.addDiamon (ll);
+		int diamondNum= GameConfig.goldArr [idx - 1];
+		PlayerPerfsData.addDiamon (diamondNum);
 		updateView ();
 	}
 	

@@ -8,7 +8,7 @@ public class ScenceChange : MonoBehaviour
     private Transform company;
     private float currentScale;
     private bool isStart;
-    private float sceleEnd = 3.5f;
+    private float scaleEnd = 3.5f;
     private float speed = 10;
     /// <summary>
     /// Starts at 1 so nothing animates until startShowWin; Update has no case for -1, so the
@@ -24,7 +24,7 @@ public class ScenceChange : MonoBehaviour
         company = transform.FindChild("company");
         transform.position = new Vector3(300, GameConfig.screenHeight / 2f, 0);
         // 3.5 / 0.5 = 7 scale units per second, so a full 0-to-3.5 sweep takes half a second.
-        speed = sceleEnd / 0.5f;
+        speed = scaleEnd / 0.5f;
         currentScale = back.transform.localScale.x;
         (company.GetComponent("Animator") as Animator).Play("company", -1, 0);
     }
@@ -57,14 +57,14 @@ public class ScenceChange : MonoBehaviour
     }
     private void showMov()
     {
-        if (currentScale < sceleEnd)
+        if (currentScale < scaleEnd)
         {
             currentScale += speed * Time.deltaTime;
             back.transform.localScale = new Vector3(currentScale, currentScale, 1);
             // One full turn per second; hideMov turns the other way.
             back.localEulerAngles = new Vector3(back.localEulerAngles.x, back.localEulerAngles.y, back.localEulerAngles.z + 360 * Time.deltaTime);
             // The logo appears once the scale passes about 1.17, a third of the end scale.
-            if (currentScale >= sceleEnd / 3)
+            if (currentScale >= scaleEnd / 3)
             {
                 if (logo.gameObject.activeSelf == false)
                 {
@@ -91,7 +91,7 @@ public class ScenceChange : MonoBehaviour
     {
         // Being an iterator, this runs only when passed to StartCoroutine.
         yield return new WaitForEndOfFrame();
-        speed = sceleEnd / 0.5f;
+        speed = scaleEnd / 0.5f;
         showIndex = 2;
     }
 
@@ -108,7 +108,7 @@ public class ScenceChange : MonoBehaviour
             }
             back.transform.localScale = new Vector3(currentScale, currentScale, 1);
             back.localEulerAngles = new Vector3(back.localEulerAngles.x, back.localEulerAngles.y, back.localEulerAngles.z-360 * Time.deltaTime);
-            if (currentScale <=  sceleEnd/ 3)
+            if (currentScale <=  scaleEnd/ 3)
             {
                 if (logo.gameObject.activeSelf == true)
                 {
@@ -138,7 +138,7 @@ public class ScenceChange : MonoBehaviour
         showIndex = 0;
         currentScale = 0;
         // Showing is slower than hiding: 3.5 / 0.7 = 5 per second, about 0.7 s from 0 to 3.5.
-        speed = sceleEnd / 0.7f;
+        speed = scaleEnd / 0.7f;
         logo.gameObject.SetActive(false);
         back.transform.localScale = new Vector3(currentScale, currentScale, 1);
     }

@@ -29,17 +29,17 @@ public class WindowCJ:WindowBase {
 		
 				int idx = int.Parse (sidx) ;
 
-				int ddiamon = GameConfig.goldArr [idx - 1];
+				int diamondNum = GameConfig.goldArr [idx - 1];
 		
 				float price = pricesArr [idx - 1];
-				GameObject gg = TransformUtil.getChildByName (transform,icoName).gameObject;
+				GameObject ico = TransformUtil.getChildByName (transform,icoName).gameObject;
 				
-				TextLable diamondLab = (TextLable)TransformUtil.getChildByName(gg.transform,"txtDiamon").GetComponent ("TextLable");
+				TextLable diamondLab = (TextLable)TransformUtil.getChildByName(ico.transform,"txtDiamon").GetComponent ("TextLable");
 				diamondLab.initParam (TextLable.WORDTYPE.cj2, 16, 1, 505);
 		
-				diamondLab.text = "" + ddiamon;
+				diamondLab.text = "" + diamondNum;
 		
-				TextLable priceLab = (TextLable)TransformUtil.getChildByName(gg.transform,"txtPrice").GetComponent ("TextLable");
+				TextLable priceLab = (TextLable)TransformUtil.getChildByName(ico.transform,"txtPrice").GetComponent ("TextLable");
 				priceLab.initParam (TextLable.WORDTYPE.cj1, 10, 1, 505);
 		
 				priceLab.text = "" + price;
@@ -112,8 +112,8 @@ public class WindowCJ:WindowBase {
 
 	public void doAddDiamond(int idx){
 		openCJWin ();
-		int ll= GameConfig.goldArr [idx - 1];
-		PlayerPerfsData.addDiamon (ll);
+		int diamondNum= GameConfig.goldArr [idx - 1];
+		PlayerPerfsData.addDiamon (diamondNum);
 		updateView ();
 	}
 	

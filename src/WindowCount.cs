@@ -31,7 +31,7 @@ public class WindowCount : MonoBehaviour
         MainPopUpSys.instance.showBack(200);
         transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0);
         currentTime = Time.time;
-        showWrod();
+        showWord();
         if (isShowSound)
         {
             SoundEffctManager.instance.playEffectSoundDelay(1, 1);
@@ -45,7 +45,7 @@ public class WindowCount : MonoBehaviour
         TransformUtil.getChildByName(transform, "mov").gameObject.SetActive(false);
     }
 
-    private void showWrod()
+    private void showWord()
     {
         uiLable.SetActive(true);
         TransformUtil.getChildByName(transform, "level").gameObject.SetActive(true);

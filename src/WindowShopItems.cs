@@ -18,15 +18,14 @@ public class WindowShopItems : WindowBase {
 		int[] items = new int[] {6,8,7,3,4,1,2,5,0};
 		for (int i=0; i<9; i++) {
 						int idx = items [i];
-						int ii = i;
-						float xx = (ii % 3 - 1) * 140;
-						float yy = (1 - Mathf.FloorToInt (ii / 3)) * 150 - 20;
-						addBtn1 (new Vector3 (xx, yy, 0), "onClick", idx);
+						float xx = (i % 3 - 1) * 140;
+						float yy = (1 - Mathf.FloorToInt (i / 3)) * 150 - 20;
+						addItemBtn (new Vector3 (xx, yy, 0), "onClick", idx);
 				}
 	}
 	
 	//添加一个按钮
-	protected void addBtn1(Vector3 ps,string funcName,int idx){
+	protected void addItemBtn(Vector3 ps,string funcName,int idx){
 		GameObject itemObj = Instantiate (itemPre) as GameObject;
 		itemObj.name = (idx).ToString ();
 		itemObj.transform.parent = transform;

@@ -14,7 +14,7 @@ public class WindowGuide : WindowBase
             instance = this;
     }
 
-    public void showGuid(int idx, int ty)
+    public void showGuide(int idx, int ty)
     {
         // Records the guide type, then removes any existing guide before creating the new one.
         PlayerPerfsData.setNewHandType(idx);
@@ -27,7 +27,7 @@ public class WindowGuide : WindowBase
     }
     public void pauseShow()
     {
-        showGuid(1, 1);
+        showGuide(1, 1);
     }
     /// <summary>
     /// Shows a guide for levels 1 to 4 and returns true. Any other level shows nothing and returns
@@ -40,19 +40,19 @@ public class WindowGuide : WindowBase
         switch (levelidx)
         {
             case 1:
-                showGuid(1, 0);
+                showGuide(1, 0);
                 showV = true;
                 break;
 
             case 2:
                 {
-                    showGuid(2, 0);
+                    showGuide(2, 0);
                     showV = true;
                     break;
                 }
 
             case 3:
-                showGuid(3, 0);
+                showGuide(3, 0);
                 showV = true;
                 break;
 
@@ -65,7 +65,7 @@ public class WindowGuide : WindowBase
                     PlayerPerfsData.setCurrentItem(0);
                 }
 
-                showGuid(4, 0);
+                showGuide(4, 0);
                 showV = true;
                 break;
         }
