@@ -151,7 +151,7 @@ public class WindowManager : MonoBehaviour
 
         if (this.winShow == winEnum.game)
         {
-            base.transform.parent.BroadcastMessage("checkGuide");
+            this.transform.parent.BroadcastMessage("checkGuide");
         }
     }
     /// <summary>
@@ -171,7 +171,7 @@ public class WindowManager : MonoBehaviour
         int popIndex = (int)this.winShow;
         GameObject pannelPre = this.pannelPres[popIndex];
         this.currentPannel = UnityEngine.Object.Instantiate(pannelPre) as GameObject;
-        this.currentPannel.transform.parent = base.transform.parent;
+        this.currentPannel.transform.parent = this.transform.parent;
     }
     /// <summary>
     /// 显示完毕后Action
