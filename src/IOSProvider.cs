@@ -40,7 +40,7 @@ public class IOSProvider : MonoBehaviour {
 //	钢镚如何减少  
 	[DllImport("__Internal",EntryPoint="SpendTapPoints")]   
 	private static extern void SpendTapPoints(int spendNum); 
-	private string statusText = "等待中";
+	private string ttt = "等待中";
 
 	private static IOSProvider _instance = null;
 	public static IOSProvider instance{

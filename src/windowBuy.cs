@@ -15,7 +15,7 @@ public class WindowBuy : WindowBase
     /// <summary>
     /// Gold-to-diamond ratio. A 500-gold item costs 500 / 10 = 50 diamonds, using integer division.
     /// </summary>
-    private int goldPerDiamond = 10;
+    private int hV = 10;
     /// <summary>
     /// Static, so the opener sets it before open(). It is 0-based, while image paths use showIndex
     /// + 1.
@@ -100,24 +100,23 @@ public class WindowBuy : WindowBase
 
     public void onDiamon()
     {
-        // The diamond price is the gold price / goldPerDiamond. Prices under 10 gold round down to 0
-        // diamonds.
-        if (PlayerPerfsData.getDiamon() < getGoldNum() / goldPerDiamond)
+        // The diamond price is the gold price / hV. Prices under 10 gold round down to 0 diamonds.
+        if (PlayerPerfsData.getDiamon() < getGoldNum() / hV)
         {
             showCJ();
         }
         else
         {
-            PlayerPerfsData.addDiamon(-(getGoldNum() / goldPerDiamond));
+            PlayerPerfsData.addDiamon(-(getGoldNum() / hV));
 
             PlayerPerfsData.setItemNum(showIndex, PlayerPerfsData.getItemNum(showIndex) + 1);
 
             // Broadcast from the grandparent so every panel under it redraws, not just this
             // window.
             transform.parent.parent.BroadcastMessage("refreshUI");
-            GameObject downContainer = GameObject.Find("downContainer");
-            downContainer.BroadcastMessage("showGold");
-            SoundEffctManager.instance.playEffectSound2(16);
+            GameObject obgj = GameObject.Find("downContainer");
+            obgj.BroadcastMessage("showGold");
+            SoundEffctManager.instance.playEffectSound2(0x10);
         }
     }
 
@@ -132,9 +131,9 @@ public class WindowBuy : WindowBase
             PlayerPerfsData.setItemNum(showIndex, PlayerPerfsData.getItemNum(showIndex) + 1);
 
             transform.parent.parent.BroadcastMessage("refreshUI");
-            GameObject downContainer = GameObject.Find("downContainer");
-            downContainer.BroadcastMessage("showGold");
-            SoundEffctManager.instance.playEffectSound2(16);
+            GameObject obgj = GameObject.Find("downContainer");
+            obgj.BroadcastMessage("showGold");
+            SoundEffctManager.instance.playEffectSound2(0x10);
         }
         else
         {

@@ -7,7 +7,7 @@ namespace mp.demo{
 		public static AndroidProvider instance{
 			get{return _instance;}
 		}
-		private string statusText = string.Empty;
+		private string ttt = string.Empty;
 		private string packageStr = "com.unity3d.player.UnityPlayer";
 		private string activityStr = "currentActivity";
 		void Start () {
@@ -23,46 +23,46 @@ namespace mp.demo{
 				initok("");
 				return;
 			}
-			statusText = "testnormal1";
+			ttt = "testnormal1";
 			AndroidJavaClass jc = new AndroidJavaClass(packageStr);
-			statusText += "\n"+jc;
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>(activityStr);
-			statusText += "\n"+jo;
+			ttt += "\n"+jc;
+			AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>(activityStr);
+			ttt += "\n"+jo;
 			
 			jo.Call("initPay");
 
-			statusText += "\n================";
+			ttt += "\n================";
 		}
 		public void callAction(int idx){
 			if(GameConfig.debugType == 3){
 				payOK("1231231231"+idx);
 				return;
 			}
-			statusText = "startPay";
+			ttt = "startPay";
 			AndroidJavaClass jc = new AndroidJavaClass(packageStr);
-			statusText += "\n"+jc;
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>(activityStr);
-			statusText += "\n"+jo;
+			ttt += "\n"+jc;
+			AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>(activityStr);
+			ttt += "\n"+jo;
 
 				jo.Call("startPay",""+idx);
 			
-			statusText += "\n================";
+			ttt += "\n================";
 		}
 		private void initok(string code){
-			statusText = "intiok="+code;
+			ttt = "intiok="+code;
 			print ("init ok  in unity-----------");
 			WindowCJ.instance.openCJWin();
 			print ("init ok  in unity-------------");
 		}
 		private void payOK(string paycode){
-			statusText = "paycode="+paycode;
+			ttt = "paycode="+paycode;
 			onPayOK (int.Parse(paycode.Substring(paycode.Length - 1, 1)));
 		}
 		private void onPayOK(int idx){
 			WindowCJ.instance.doAddDiamond (idx);
 		}
 		private void payFail(string paycode){
-			statusText = "payfail="+paycode;
+			ttt = "payfail="+paycode;
 			WindowCJ.instance.openCJWin();
 		}
 
